@@ -124,29 +124,29 @@ public class finishScript : MonoBehaviour {
 				{
 					totalstarstoshow=1;
 					// Only a better result overwrites the saved star count.
-					if(totalstarstoshow>PlayerPrefs.GetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1),0))
+					if(totalstarstoshow>PlayerPrefs.GetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1)+"chapter"+chapterNo,0))
 					{
 						Debug.Log(totalstarstoshow);
-					 PlayerPrefs.SetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1),totalstarstoshow);
+					 PlayerPrefs.SetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1)+"chapter"+chapterNo,totalstarstoshow);
 					}
 					Invoke("ShowStars",0.5f);
 				}
 				else if(Timer<TimesForMissions[PlayerPrefs.GetInt("LevelNo", 1)-1]-TimesForMissions[PlayerPrefs.GetInt("LevelNo", 1)-1]/3)	
 				{
 					totalstarstoshow=2;
-					if(totalstarstoshow>PlayerPrefs.GetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1),0))
+					if(totalstarstoshow>PlayerPrefs.GetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1)+"chapter"+chapterNo,0))
 					{
 						Debug.Log(totalstarstoshow);
-					 PlayerPrefs.SetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1),totalstarstoshow);
+					 PlayerPrefs.SetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1)+"chapter"+chapterNo,totalstarstoshow);
 					}
 					Invoke("ShowStars",0.5f);
 				}
 				else{
 					totalstarstoshow=3;
-					if(totalstarstoshow>PlayerPrefs.GetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1),0))
+					if(totalstarstoshow>PlayerPrefs.GetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1)+"chapter"+chapterNo,0))
 					{
 						Debug.Log(totalstarstoshow);
-						 PlayerPrefs.SetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1),totalstarstoshow);
+						 PlayerPrefs.SetInt("starsforlevel"+PlayerPrefs.GetInt("LevelNo", 1)+"chapter"+chapterNo,totalstarstoshow);
 					}
 					Invoke("ShowStars",0.5f);
 				}

@@ -30,9 +30,8 @@ public class gameOver : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		// Stays true until the panel opens two seconds later, so every frame in between queues
-		// more waitscreen and ShowAds calls.
-		if (GameIsOver == true && GameOverPanel.gameObject.activeInHierarchy == false) {
+		// Stays true until the panel opens two seconds later, so queue waitscreen and ShowAds once.
+		if (GameIsOver == true && GameOverPanel.gameObject.activeInHierarchy == false && !IsInvoking("waitscreen")) {
 			Invoke("waitscreen",2);
 			Invoke("ShowAds",1);
 

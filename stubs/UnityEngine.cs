@@ -20,6 +20,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		internal bool started;
 		public void Invoke(string method, float delay) { Engine.invokes.Add((Engine.time + delay, this, method)); }
+		public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.target == this && i.method == method); }
 		internal void Call(string method, params object[] args) {
 			var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m != null) m.Invoke(this, args.Take(m.GetParameters().Length).ToArray());

@@ -54,7 +54,7 @@ public class LevelTests {
 		Assert.Equal(new[] { "player", "LevelCompleted", "coinText", "star1" }, On(output, 1).Take(4));
 		Assert.Contains("star3", On(output, 2));
 		Assert.Equal("100", Shown(output, "coins", 1));
-		Assert.Equal("coinscount=100 NoOfLevelsUnlocked1=2 starsforlevel1=3", Shown(output, "saved", 1));
+		Assert.Equal("coinscount=100 NoOfLevelsUnlocked1=2 starsforlevel1chapter1=3", Shown(output, "saved", 1));
 		Assert.Contains("AdMob: interstitial shown", output);
 	}
 
@@ -64,8 +64,9 @@ public class LevelTests {
 	public void StarsFollowTimeLeftAndOnlyABetterResultIsSaved(int seconds, int stars) {
 		var output = Complete(1, seconds);
 		Assert.Equal(stars, On(output).Count(o => o.StartsWith("star")));
-		Assert.Contains("starsforlevel1=" + stars, Shown(output, "saved"));
-		Assert.Contains("starsforlevel1=3", Shown(Complete(1, seconds, "starsforlevel1 3"), "saved"));
+		Assert.Contains("starsforlevel1chapter1=" + stars, Shown(output, "saved"));
+		Assert.Contains("starsforlevel1chapter1=3", Shown(Complete(1, seconds, "starsforlevel1chapter1 3"), "saved"));
+		Assert.Contains("starsforlevel1chapter2=" + stars, Shown(Complete(1, seconds, "ChapterNo 2", "starsforlevel1chapter1 3"), "saved"));
 	}
 
 	[Fact]
@@ -94,7 +95,7 @@ public class LevelTests {
 		Assert.Contains("Rain", On(output));
 		Assert.DoesNotContain("GameOverPanel", On(output));
 		Assert.Contains("GameOverPanel", On(output, 1));
-		Assert.Contains("AdMob: interstitial shown", output);
+		Assert.Single(output, "AdMob: interstitial shown");
 		Assert.Equal("0", Shown(output, "volume", 2));
 	}
 
